@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Quit only ends a built player; the editor ignores it.
+/// </summary>
+public class ApplicationManager : MonoBehaviour
+{
+	public ApplicationManager() {}
+
+	public void Quit()
+	{
+		Application.Quit();
+	}
+}

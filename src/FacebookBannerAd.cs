@@ -1,0 +1,51 @@
+using UnityEngine;
+using AudienceNetwork;
+
+public class FacebookBannerAd : MonoBehaviour
+{
+    private const string Facebook_BnnerAd_PlacementID = "YOUR_BANNER_PLACEMENT_ID";
+    AdView adView;
+
+    void Start()
+    {
+        // A banner is requested only in the free edition. Otherwise no AdView is ever created.
+        if (IAPManager.Instance.GetAppType == AppType.free)
+        {
+            RequestFBBanner();
+        }
+    }
+
+    void RequestFBBanner()
+    {
+        AdView fbBannerAd = new AdView(Facebook_BnnerAd_PlacementID, AdSize.BANNER_HEIGHT_50);
+        // The field keeps the view referenced after this method returns, so the load callback can
+        // show it.
+        adView = fbBannerAd;
+        adView.Register(this.gameObject);
+        // Set delegates to get notified on changes or when the user interacts with the ad.
+        adView.AdViewDidLoad = (delegate ()
+        {
+            Debug.Log("Ad view loaded.");
+            // The banner is shown only after a successful load, at position 0.
+            adView.Show(0);
+        });
+        fbBannerAd.AdViewDidFailWithError = delegate (string error)
+        {
+            Debug.Log("Ad view failed to load with error: " + error);
+        };
+        fbBannerAd.AdViewWillLogImpression = delegate ()
+        {
+            Debug.Log("Ad view logged impression.");
+        };
+        fbBannerAd.AdViewDidClick = delegate ()
+        {
+            Debug.Log("Ad view clicked.");
+        };
+        // Initiate a request to load an ad.
+        adView.LoadAd();
+    }
+
+    void OnDestroy()
+    {
+    }
+}
