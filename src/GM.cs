@@ -265,4 +265,12 @@ public class GM : MonoBehaviour
             return false;
         }
     }
+    /// <summary>
+    /// For the menu's sound toggle, whose isOn means sound on. soundOnOff true mutes
+    /// (SetButtonsSound).
+    /// </summary>
+    public void SetSoundOnOff(bool soundOn)
+    {
+        soundOnOff = !soundOn;
+    }
 }

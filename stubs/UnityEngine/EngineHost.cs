@@ -186,18 +186,23 @@ namespace UnityEngine
             {
                 building--;
             }
-            WakeAll();
+            Wake(null);
         }
 
-        internal static void WakeAll()
+        /// <summary>
+        /// Awake (then OnEnable) for every sleeping component on an active object in scope (all
+        /// objects when scope is null), in the order the components were added.
+        /// </summary>
+        internal static void Wake(GameObject scope)
         {
             if (building > 0)
             {
                 return;
             }
+            var inScope = scope == null ? null : new HashSet<GameObject>(scope.Tree(false));
             foreach (var mb in components.OfType<MonoBehaviour>().ToList())
             {
-                if (!mb.awoken && !mb.destroyed && mb.gameObject.activeInHierarchy && objects.Contains(mb.gameObject))
+                if (!mb.awoken && !mb.destroyed && mb.gameObject.activeInHierarchy && objects.Contains(mb.gameObject) && (inScope == null || inScope.Contains(mb.gameObject)))
                 {
                     mb.awoken = true;
                     Call(mb, "Awake");
@@ -347,7 +352,7 @@ namespace UnityEngine
                     ((Behaviour)to).isEnabled = b.isEnabled;
                 }
             }
-            WakeAll();
+            Wake(copy);
             return map;
         }
 

@@ -103,15 +103,7 @@ namespace UnityEngine
 
         public T GetComponentInParent<T>()
         {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                T found = t.gameObject.GetComponent<T>();
-                if (found != null)
-                {
-                    return found;
-                }
-            }
-            return default(T);
+            return gameObject.GetComponentInParent<T>();
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)
@@ -195,6 +187,11 @@ namespace UnityEngine
 
         public Transform transform { get; private set; }
 
+        public GameObject gameObject
+        {
+            get { return this; }
+        }
+
         public bool activeSelf
         {
             get { return active; }
@@ -210,7 +207,7 @@ namespace UnityEngine
             active = value;
             if (value)
             {
-                EngineHost.WakeAll();
+                EngineHost.Wake(this);
             }
         }
 
@@ -226,7 +223,7 @@ namespace UnityEngine
             var component = (T)Activator.CreateInstance(typeof(T));
             EngineHost.SetSerializedDefaults(component, 0);
             Attach(component);
-            EngineHost.WakeAll();
+            EngineHost.Wake(this);
             return component;
         }
 
@@ -238,6 +235,19 @@ namespace UnityEngine
         public T GetComponentInChildren<T>()
         {
             return Tree(false).SelectMany(g => g.components.OfType<T>()).FirstOrDefault();
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                T found = t.gameObject.GetComponent<T>();
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return default(T);
         }
 
         internal IEnumerable<GameObject> Tree(bool includeInactive)
@@ -288,7 +298,7 @@ namespace UnityEngine
         public void SetParent(Transform newParent)
         {
             SetParentQuietly(newParent);
-            EngineHost.WakeAll();
+            EngineHost.Wake(gameObject);
         }
 
         internal void SetParentQuietly(Transform newParent)
