@@ -299,7 +299,7 @@ namespace UnityEngine
                 {
                     field.SetValue(target, string.Empty);
                 }
-                else if (type.IsArray)
+                else if (type.IsArray && type.GetArrayRank() == 1)
                 {
                     field.SetValue(target, Array.CreateInstance(type.GetElementType(), 0));
                 }
