@@ -56,11 +56,8 @@ public class PlayOnLineGM : MonoBehaviour
     {
         HandlePopupManagerStatus();
 
-        // With OnLineGM absent and no rematch, invitation or login in progress there is nothing to
-        // follow. If OnLineGM is null but one of the flags is set, the switch below dereferences
-        // it.
-        if (OnLineGM.Instance == null && !GM.Instance.isRematchRequset && !PlayOnlineManager.Instance.isInviationAccepted
-            && !PlayOnlineManager.Instance.isPlayerLoggedIn)
+        // With OnLineGM absent (no room yet, or after a clean-up) there is nothing to follow.
+        if (OnLineGM.Instance == null)
         { return; }
         switch (OnLineGM.Instance.State)
         {
