@@ -186,7 +186,6 @@ public static class Scenes
         online.onClick.AddListener(() => networkMode.SetNetwrokGame(false));
         online.onClick.AddListener(() => PlayOnlineManager.Instance.SetOnlineMode(true));
         MakeButton("Offline", canvas, () => PlayOnlineManager.Instance.SetOnlineMode(false));
-        MakeButton("Accept", canvas, () => PlayOnlineManager.Instance.AcceptInvitation());
     }
 
     static void BuildBoard(int dots)

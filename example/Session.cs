@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using AudienceNetwork;
 using Firebase.Analytics;
+using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -85,7 +86,7 @@ public class Session
             case "esc": EngineHost.PressKey(KeyCode.Escape); return string.Empty;
             case "quick": return Click("Canvas/NetworkPanel/Quick");
             case "invite": return Click("Canvas/NetworkPanel/Invite");
-            case "accept": return Click(SceneManager.GetActiveScene().buildIndex == 1 ? "Menu/Accept" : "Canvas/NetworkPanel/Accept");
+            case "accept": return Click("Canvas/NetworkPanel/Accept");
             case "peer": return Peer(args);
             default: return "unknown command: " + verb;
         }
@@ -197,9 +198,23 @@ public class Session
         return string.Empty;
     }
 
+    /// <summary>The other device, played through the Google Play Games stand-in.</summary>
     static string Peer(string[] args)
     {
-        return "unknown peer command";
+        switch (args.Length > 0 ? args[0] : string.Empty)
+        {
+            case "join": return PlayGamesHost.PeerJoin(args[1]) ? string.Empty : "refused: no room is waiting for " + args[1];
+            case "send": return PlayGamesHost.PeerSend(args.Skip(1).Select(ToByte).ToArray()) ? string.Empty : "refused: the other device is not connected";
+            case "leave": return PlayGamesHost.PeerLeave() ? string.Empty : "refused: the other device is in no room";
+            case "invite": PlayGamesHost.PeerInvite(args[1], uint.Parse(args[2])); return string.Empty;
+            default: return "unknown peer command";
+        }
+    }
+
+    /// <summary>A byte as a number, or a letter for its ASCII code.</summary>
+    static byte ToByte(string word)
+    {
+        return word.Length == 1 && !char.IsDigit(word[0]) ? (byte)word[0] : byte.Parse(word);
     }
 
     public static string ColorName(Color color)
@@ -243,8 +258,12 @@ public class Session
         {
             text.AppendLine("popup: " + drawn);
         }
-        text.AppendLine("ads shown: " + string.Join(", ", AdRecords.Shown));
+        text.AppendLine("ads shown: " + string.Join(", ", AdRecords.Shown.GroupBy(ad => ad.Split(' ')[0]).Select(kind => kind.Count() + " " + kind.Key)));
         text.AppendLine("events logged: " + string.Join(", ", FirebaseAnalytics.LoggedEvents));
+        if (PlayGamesHost.Sent.Count > 0)
+        {
+            text.AppendLine("sent to the other device: " + string.Join("  ", PlayGamesHost.Sent.Skip(PlayGamesHost.Sent.Count - 6).Select(bytes => (char)bytes[0] + " " + string.Join(" ", bytes.Skip(1)))));
+        }
         return text.ToString();
     }
 
@@ -282,6 +301,12 @@ public class Session
             {
                 text.AppendLine(walls.ToString());
             }
+        }
+        if (OnLineGM.Instance != null)
+        {
+            var bars = OnlineProgressBar.Instance;
+            text.AppendLine("online: " + OnLineGM.Instance.State + "   time left X " + bars.playerXTimeBar.value.ToString("P0", CultureInfo.InvariantCulture)
+                + "  O " + bars.playerOTimeBar.value.ToString("P0", CultureInfo.InvariantCulture));
         }
         if (board.winPanel.activeInHierarchy)
         {
