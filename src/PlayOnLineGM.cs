@@ -577,7 +577,8 @@ public class PlayOnLineGM : MonoBehaviour
     /// </summary>
     void UpdateUserQuitScore()
     {        
-        UpdateOnLinePlayerScore();
+        // The stored scores are those of the last Playing frame: this runs on every frame of
+        // UserQuit, and refreshing them here would add the unclaimed squares again each time.
         if (OnLineGM.Instance.State == GameOnLineStatus.UserQuit)
         {
             if (localUserName.Equals(GM.Instance.playerXInfo.playerName))
