@@ -181,20 +181,11 @@ namespace UnityEngine
             EngineHost.objects.Add(this);
         }
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public Transform transform { get; private set; }
 
         public GameObject gameObject
         {
             get { return this; }
-        }
-
-        public bool activeSelf
-        {
-            get { return active; }
         }
 
         public bool activeInHierarchy
@@ -282,7 +273,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentTransform; }
-            set { SetParent(value); }
         }
 
         public int childCount
@@ -312,11 +302,6 @@ namespace UnityEngine
             {
                 newParent.children.Add(this);
             }
-        }
-
-        public void SetParent(Transform newParent, bool worldPositionStays)
-        {
-            SetParent(newParent);
         }
     }
 

@@ -28,11 +28,6 @@ namespace UnityEngine
             return maxExclusive <= minInclusive ? minInclusive : generator.Next(minInclusive, maxExclusive);
         }
 
-        public static float Range(float minInclusive, float maxInclusive)
-        {
-            return minInclusive + (float)generator.NextDouble() * (maxInclusive - minInclusive);
-        }
-
         public static float value
         {
             get { return (float)generator.NextDouble(); }

@@ -100,7 +100,6 @@ namespace UnityEngine.UI
 
     public class ToggleGroup : MonoBehaviour
     {
-        public bool allowSwitchOff;
         internal readonly List<Toggle> toggles = new List<Toggle>();
     }
 
@@ -152,7 +151,8 @@ namespace UnityEngine.UI
 
         public void OnPointerClick(PointerEventData eventData)
         {
-            if (!(isOn && toggleGroup != null && !toggleGroup.allowSwitchOff))
+            // In a group one toggle stays on: clicking the one that is on changes nothing.
+            if (!(isOn && toggleGroup != null))
             {
                 isOn = !isOn;
             }
@@ -215,23 +215,12 @@ namespace UnityEngine.UI
     {
         public enum InputType
         {
-            Standard,
-            AutoCorrect,
-            Password
+            Standard
         }
 
         public enum ContentType
         {
-            Standard,
-            Autocorrected,
-            IntegerNumber,
-            DecimalNumber,
-            Alphanumeric,
-            Name,
-            EmailAddress,
-            Password,
-            Pin,
-            Custom
+            Standard
         }
 
         public class SubmitEvent : UnityEvent<string>
