@@ -60,6 +60,8 @@ namespace UnityEngine
         {
             mouseUp = false;
             keys.Clear();
+            pendingMouseUp = false;
+            pendingKeys.Clear();
         }
 
         public static bool GetMouseButtonUp(int button)
