@@ -77,6 +77,8 @@ public static class Scenes
         gm.playerVsComputer = true;
         gm.fristMove.isFristMoveForPlayer = true;
         gm.fristMove.xPlayerMove = true;
+        // The controls below show the choices of the GM kept from an earlier scene, else this one's.
+        var held = GM.Instance != null ? GM.Instance : gm;
         Make("IAPManager", null).AddComponent<IAPManager>();
         Make("AdsManager", null).AddComponent<AdsManager>();
         Make("PlayOnlineManager", null).AddComponent<PlayOnlineManager>();
@@ -108,7 +110,7 @@ public static class Scenes
         setPlayMode.fristMoveScript = fristMove;
         setPlayMode.boardSize = boardSize;
         var modes = MakeToggles(mode, mode.AddComponent<ToggleGroup>(), "players", "computer");
-        modes[1].isOn = true;
+        modes[held.playerVsPlayer ? 0 : 1].isOn = true;
         modes[0].onValueChanged.AddListener(setPlayMode.SetPlayeModeButton);
 
         var xColor = Make("XColor", canvas);
@@ -157,6 +159,7 @@ public static class Scenes
         setDotsColor.dotDropDownColor = dropdown;
         setDotsColor.dot = Make("Dot", dots);
         setDotsColor.dot.AddComponent<Image>();
+        dropdown.value = held.pointColor == Color.gray ? 1 : held.pointColor == new Color(0.51f, 0f, 0.51f) ? 2 : 0;
         dropdown.onValueChanged.AddListener(value => setDotsColor.SetDotColor());
 
         var name = Make("PlayerOName", canvas);
@@ -168,6 +171,7 @@ public static class Scenes
         playerOInfo.playerOInfo.playerInputFiled = input;
 
         var sound = Make("Sound", canvas).AddComponent<Toggle>();
+        sound.isOn = !held.soundOnOff;
         sound.onValueChanged.AddListener(on => GM.Instance.SetSoundOnOff(on));
 
         var edition = Make("Edition", canvas);

@@ -68,8 +68,12 @@ public class MenuTests
         Assert.Equal(2, GameFixture.Drawn);
         Assert.Equal("X", Turn(session));
 
-        session = GameFixture.Board(4, "mode computer");
-        session.Run("line 0 0");
+        session.Run("back");
+        Assert.Contains("mode players", session.Screen());
+        foreach (string command in new[] { "mode computer", "size 4", "play", "line 0 0" })
+        {
+            session.Run(command);
+        }
         Assert.Equal(2, GameFixture.Drawn);
         Assert.Equal("X", Turn(session));
     }
@@ -97,6 +101,11 @@ public class MenuTests
         Assert.Equal(Color.blue, lines[0].fillRect.GetComponent<Image>().color);
         Assert.Equal(Color.red, lines[1].colors.disabledColor);
         Assert.Equal(Color.red, LineControllerChecker2.Instance.buttonText[0].color);
+
+        session.Run("close");
+        session.Run("dots 0");
+        Assert.Equal(Color.blue, GM.Instance.pointColor);
+        Assert.Equal(Color.blue, Session.Find("Menu/Dots/Dot").GetComponent<Image>().color);
     }
 
     [Fact]
@@ -121,6 +130,12 @@ public class MenuTests
         var session = GameFixture.Board(4, "sound off");
         Assert.True(Session.Find("Canvas/OfflinePanel/Close").GetComponent<AudioSource>().mute);
         Assert.All(LineControllerChecker2.Instance.buttonList, b => Assert.True(b.GetComponent<AudioSource>().mute));
+
+        foreach (string command in new[] { "close", "sound on", "size 4", "play" })
+        {
+            session.Run(command);
+        }
+        Assert.False(Session.Find("Canvas/OfflinePanel/Close").GetComponent<AudioSource>().mute);
     }
 
     [Fact]
