@@ -668,10 +668,12 @@ public class LineControllerChecker2 : MonoBehaviour
         }
     }
     /// <summary>
-    /// Online play waits twice as long as local play before the win screen appears.
+    /// Online play waits twice as long as local play before the win screen appears. The board
+    /// stops taking input, so a later release does not end the game again.
     /// </summary>
     IEnumerator GameEndsWaitting()
     {
+        startTheGame = false;
         if (networkModeActive)
             waitingTime = 1.0f;
         else

@@ -73,6 +73,9 @@ public class BoardTests
         GameFixture.PlayOut(session, GameFixture.Order(12, 8, 13, 9, 2, 5, 15, 1, 6, 0, 4, 7, 14, 10, 3, 11));
         Assert.Equal("It's Draw", GameFixture.Win);
         Assert.Contains("Score : 8   <- turn", session.Screen());
+        // A tap on the win panel beside its buttons counts the game no second time.
+        EngineHost.ReleaseMouse();
+        session.RunFrames(1);
         var gm = GM.Instance;
         Assert.Equal((1, 1, 3), (gm.playerXInfo.numberOfWins, gm.playerOInfo.numberOfWins, gm.numberOfPlayedGames));
     }
