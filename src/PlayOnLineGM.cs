@@ -31,6 +31,8 @@ public class PlayOnLineGM : MonoBehaviour
     Invitation inv;
     float waittingXTrun=100;
     float waittingOTrun=100;
+    // The state of the last frame: an end state starts its coroutine only on the frame it begins.
+    GameOnLineStatus lastState;
 
     /// <summary>
     /// handles all online game.
@@ -59,6 +61,8 @@ public class PlayOnLineGM : MonoBehaviour
         // With OnLineGM absent (no room yet, or after a clean-up) there is nothing to follow.
         if (OnLineGM.Instance == null)
         { return; }
+        bool isNewState = OnLineGM.Instance.State != lastState;
+        lastState = OnLineGM.Instance.State;
         switch (OnLineGM.Instance.State)
         {
             case GameOnLineStatus.SettingUp:
@@ -130,13 +134,11 @@ public class PlayOnLineGM : MonoBehaviour
 
             case GameOnLineStatus.Finished:
                 OnlineDefualtSetting();
-                FinisheTheGame();
+                if (isNewState) { FinisheTheGame(); }
                 break;
 
             case GameOnLineStatus.TimeOut:
-                // This starts a new coroutine on every frame the state remains TimeOut. Each copy
-                // recomputes the scores and calls GameFinished.
-                StartCoroutine(UpdateTimeOutGameScore());                
+                if (isNewState) { StartCoroutine(UpdateTimeOutGameScore()); }
                 break;
 
             case GameOnLineStatus.ShowFinalResult:
@@ -148,12 +150,12 @@ public class PlayOnLineGM : MonoBehaviour
                 break;
 
             case GameOnLineStatus.PeersDisconnected:
-                UserLeavTheRoom();
+                if (isNewState) { UserLeavTheRoom(); }
                 break;
 
             case GameOnLineStatus.UserQuit:
                 OnlineDefualtSetting();
-                HandleUserQuitGame();
+                if (isNewState) { HandleUserQuitGame(); }
                 break;
 
             default:
@@ -577,8 +579,7 @@ public class PlayOnLineGM : MonoBehaviour
     /// </summary>
     void UpdateUserQuitScore()
     {        
-        // The stored scores are those of the last Playing frame: this runs on every frame of
-        // UserQuit, and refreshing them here would add the unclaimed squares again each time.
+        UpdateOnLinePlayerScore();
         if (OnLineGM.Instance.State == GameOnLineStatus.UserQuit)
         {
             if (localUserName.Equals(GM.Instance.playerXInfo.playerName))
