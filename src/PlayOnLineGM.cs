@@ -421,6 +421,10 @@ public class PlayOnLineGM : MonoBehaviour
         LineControllerChecker2.Instance.SetupTheGame();
         LineControllerChecker2.Instance.SettingTheGame();
         SetStartOnLineNames();
+        // The turn counters go back to the starting time stored by the first SetOnLineGameStart,
+        // which copies them again.
+        waittingXTrun = PlayOnlineManager.Instance.WaittingXTime;
+        waittingOTrun = PlayOnlineManager.Instance.WaittingOTime;
         SetOnLineGameStart();
     }
     /// <summary>
