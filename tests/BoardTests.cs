@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Starting, playing and leaving a board (jobs 9-14) and the rules of play.</summary>
+/// <summary>Starting, playing and leaving a board and the rules of play.</summary>
 public class BoardTests
 {
     static LineControllerChecker2 Lines => LineControllerChecker2.Instance;

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The menu's settings (jobs 1-8), each followed into a board.</summary>
+/// <summary>The menu's settings, each followed into a board.</summary>
 public class MenuTests
 {
     static string Turn(Session session) => session.Screen().Split('\n').Single(l => l.Contains("<- turn")).Substring(0, 1);

@@ -5,7 +5,7 @@ using Xunit;
 using State = OnLineGM.GameOnLineStatus;
 
 /// <summary>
-/// Online play (jobs 15-19) through the host's commands; the other device is the stand-in's peer.
+/// Online play through the host's commands; the other device is the stand-in's peer.
 /// The local user is "Amy": in a quick game peer "Zed" makes her X, peer "Abe" makes her O.
 /// </summary>
 public class OnlineTests
@@ -54,7 +54,7 @@ public class OnlineTests
         }
     }
 
-    [Fact] // job 15
+    [Fact]
     public void QuickGameAsXStartsSendsMovesRunsTheTimerAndCountsTheResult()
     {
         var session = Quick("Zed");
@@ -78,7 +78,7 @@ public class OnlineTests
         Assert.Equal((1, 0, 1), (GM.Instance.numberOfPlayedGames, GM.Instance.playerXInfo.numberOfWins, GM.Instance.playerOInfo.numberOfWins));
     }
 
-    [Fact] // job 15
+    [Fact]
     public void QuickGameAsOWaitsLockedUntilXHasMoved()
     {
         var session = Quick("Abe");
@@ -92,7 +92,7 @@ public class OnlineTests
         Assert.Equal(new[] { "L 0 1 0" }, PlayGamesHost.Sent.Select(Encode));
     }
 
-    [Fact] // job 15
+    [Fact]
     public void WaitingRoomShowsSetupProgressAndEscapeLeavesIt()
     {
         var session = Quick(null);
@@ -122,7 +122,7 @@ public class OnlineTests
         Assert.Equal(sent, PlayGamesHost.Sent.Count);
     }
 
-    [Fact] // job 16
+    [Fact]
     public void InvitingAFriendSendsTheVariantAndTheInviterPlaysX()
     {
         var session = GameFixture.Board(5, "online on");
@@ -134,7 +134,7 @@ public class OnlineTests
         Assert.Equal("S 0 0 0", Sent());
     }
 
-    [Fact] // job 16
+    [Fact]
     public void AcceptingAnInvitationOpensItsBoardWithTheInviterAsX()
     {
         var session = GameFixture.Board(4, "online on");
@@ -150,7 +150,7 @@ public class OnlineTests
         Assert.Equal("L 0 1 0", Sent());
     }
 
-    [Fact] // job 17
+    [Fact]
     public void RestartAfterAnOnlineGameOpensANewQuickGameOfTheSameVariant()
     {
         var session = Quick("Zed", 5);
@@ -167,7 +167,7 @@ public class OnlineTests
         Assert.Equal(string.Empty, session.Run("line 0 0"));
     }
 
-    [Fact] // job 18, rule: a time-out gives the unclaimed squares to the waiting side
+    [Fact] // a time-out gives the unclaimed squares to the waiting side
     public void TimeOutGivesTheUnclaimedSquaresToTheWaitingSide()
     {
         var session = Quick("Zed");
@@ -178,7 +178,7 @@ public class OnlineTests
         Assert.Equal(1, GM.Instance.numberOfPlayedGames);
     }
 
-    [Theory] // job 18, rule: when the other side quits the local side gets the unclaimed squares
+    [Theory] // when the other side quits the local side gets the unclaimed squares
     [InlineData(false)]
     [InlineData(true)]
     public void QuitByTheOtherSideGivesTheUnclaimedSquaresToTheLocalSide(bool otherSideOnTurn)
@@ -195,7 +195,7 @@ public class OnlineTests
         Assert.Equal("X Amy Wins", GameFixture.Win);
     }
 
-    [Fact] // job 18
+    [Fact]
     public void TheOtherSideLeavingEndsTheGameWithoutAResult()
     {
         var session = Quick("Zed");
@@ -210,7 +210,7 @@ public class OnlineTests
         Assert.Equal(0, GM.Instance.numberOfPlayedGames);
     }
 
-    [Fact] // job 18
+    [Fact]
     public void AFailedSetupGoesBackToTheNetworkPanel()
     {
         var session = Quick(null);
@@ -222,7 +222,7 @@ public class OnlineTests
         Assert.Equal(State.RoomSetupProgress, OnLineGM.Instance.State);
     }
 
-    [Fact] // job 19
+    [Fact]
     public void PlayedGamesAreReportedOnlyWhenSignedIn()
     {
         var session = GameFixture.Board(4, "mode players");

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>ScoreManager beside the board's LineControllerChecker2 (job 20) and ChangeColor (job 21).</summary>
+/// <summary>ScoreManager beside the board's LineControllerChecker2, and ChangeColor.</summary>
 public class PartsTests
 {
     [Fact]
