@@ -254,8 +254,8 @@ public class BoardState
 		{
 			for (int j = 0; j < GM.Instance.horizontalSqr; j++)
 			{
-				// Value 0 is SqrTextNonActive; only squares without active text can offer moves.
-				if ((int)sqrInfo[i][j] == 0)
+				// Only squares without active text can offer moves.
+				if (sqrInfo[i][j] == SqrInfo.SqrTextNonActive)
 				{
 					var output = new List<Points>();
 					Points coord = new Points(i, j);
@@ -281,7 +281,7 @@ public class BoardState
 		{
 			for (int j = 0; j < sqrNumbers; j++)
 			{
-				if ((int)lines[i][j] == 0)
+				if (lines[i][j] == Lines.MinLineValue)
 				{
 				}
 			}
