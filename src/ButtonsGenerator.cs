@@ -82,7 +82,7 @@ public class ButtonsGenerator : MonoBehaviour
 			buttons[i] = new Button[GM.Instance.verticalSqr];
 			for (int j = 0; j < col; j++)
 			{
-				var instence     = (GameObject)Instantiate(button);
+				var instence     = Instantiate(button);
 				buttonWidth      = buttonPanelWidth / row ;
 				buttonHeight     = buttonPanelHeight / col;
 				

@@ -108,11 +108,11 @@ public class GM : MonoBehaviour
         {
             // With lineNumber 4, a 4x4 board gives 4/9 - 0.1 ≈ 0.344, and a 5x5 board gives 4/16 =
             // 0.25.
-            slideBarRatio = ((float)lineNumber / (float)((horizontalSqr * verticalSqr))) - 0.1f;
+            slideBarRatio = (float)lineNumber / (horizontalSqr * verticalSqr) - 0.1f;
         }
         else
         {
-            slideBarRatio = ((float)lineNumber / (float)((horizontalSqr * verticalSqr)));
+            slideBarRatio = (float)lineNumber / (horizontalSqr * verticalSqr);
         }
         isSceneLoaded = false;
 
@@ -134,11 +134,11 @@ public class GM : MonoBehaviour
 
         if (row == 4)
         {
-            slideBarRatio = ((float)lineNumber / (float)((horizontalSqr * verticalSqr))) - 0.1f;
+            slideBarRatio = (float)lineNumber / (horizontalSqr * verticalSqr) - 0.1f;
         }
         else
         {
-            slideBarRatio = ((float)lineNumber / (float)((horizontalSqr * verticalSqr)));
+            slideBarRatio = (float)lineNumber / (horizontalSqr * verticalSqr);
         }
     }
 
@@ -164,7 +164,7 @@ public class GM : MonoBehaviour
         {
             row = 4;
             col = 4;
-            slideBarRatio = ((float)lineNumber / (float)((horizontalSqr * verticalSqr))) - 0.1f;
+            slideBarRatio = (float)lineNumber / (horizontalSqr * verticalSqr) - 0.1f;
             SetActivedSqr(row, col);
         }
         else if (changebale == 3)

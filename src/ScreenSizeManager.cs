@@ -55,17 +55,17 @@ public class ScreenSizeManager
     /// </summary>
     public int ScreenY(float y)
     {
-        return (int)((float)(Screen.height / 2) + y * (float)Screen.width);
+        return (int)(Screen.height / 2 + y * Screen.width);
     }
 
     public int ScreenX(float x)
     {
-        return (int)((float)(Screen.width / 2) + x * (float)Screen.width);
+        return (int)(Screen.width / 2 + x * Screen.width);
     }
 
     public int ScreenDim(float dim)
     {
-        return (int)((float)(dim * (float)Screen.width));
+        return (int)(dim * Screen.width);
     }
 
     /// <summary>
@@ -74,7 +74,7 @@ public class ScreenSizeManager
     /// </summary>
     public float GetScreenHeight()
     {
-        return (float)Screen.height / (float)Screen.width;
+        return (float)Screen.height / Screen.width;
     }
 
     public float GetScreenBottom()
@@ -91,7 +91,7 @@ public class ScreenSizeManager
     {
         // Turns a centre into a top-left corner. For CenterLabelCfg on 1080×1920 this gives x =
         // 108, y = 1068, w = 864, h = 216.
-        return new Rect((float)this.ScreenX(centerX - width / 2f), (float)this.ScreenY(centerY - height / 2f), (float)this.ScreenDim(width), (float)this.ScreenDim(height));
+        return new Rect(this.ScreenX(centerX - width / 2f), this.ScreenY(centerY - height / 2f), this.ScreenDim(width), this.ScreenDim(height));
     }
 
     public Rect GetWidgetRect(ScreenSizeManager.myWidgetConfig cfg)
