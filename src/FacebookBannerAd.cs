@@ -17,10 +17,9 @@ public class FacebookBannerAd : MonoBehaviour
 
     void RequestFBBanner()
     {
-        AdView fbBannerAd = new AdView(Facebook_BnnerAd_PlacementID, AdSize.BANNER_HEIGHT_50);
         // The field keeps the view referenced after this method returns, so the load callback can
         // show it.
-        adView = fbBannerAd;
+        adView = new AdView(Facebook_BnnerAd_PlacementID, AdSize.BANNER_HEIGHT_50);
         adView.Register(this.gameObject);
         // Set delegates to get notified on changes or when the user interacts with the ad.
         adView.AdViewDidLoad = (delegate ()
@@ -29,15 +28,15 @@ public class FacebookBannerAd : MonoBehaviour
             // The banner is shown only after a successful load, at position 0.
             adView.Show(0);
         });
-        fbBannerAd.AdViewDidFailWithError = delegate (string error)
+        adView.AdViewDidFailWithError = delegate (string error)
         {
             Debug.Log("Ad view failed to load with error: " + error);
         };
-        fbBannerAd.AdViewWillLogImpression = delegate ()
+        adView.AdViewWillLogImpression = delegate ()
         {
             Debug.Log("Ad view logged impression.");
         };
-        fbBannerAd.AdViewDidClick = delegate ()
+        adView.AdViewDidClick = delegate ()
         {
             Debug.Log("Ad view clicked.");
         };

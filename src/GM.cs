@@ -159,27 +159,26 @@ public class GM : MonoBehaviour
     public void SetBoardSize(int levelIndex)
     {
         indexLevel = levelIndex;
-        int changebale = levelIndex;
-        if (changebale == 2)
+        if (levelIndex == 2)
         {
             row = 4;
             col = 4;
             slideBarRatio = (float)lineNumber / (horizontalSqr * verticalSqr) - 0.1f;
             SetActivedSqr(row, col);
         }
-        else if (changebale == 3)
+        else if (levelIndex == 3)
         {
             row = 5;
             col = 5;
             SetActivedSqr(row, col);
         }
-        else if (changebale == 4)
+        else if (levelIndex == 4)
         {
             row = 6;
             col = 6;
             SetActivedSqr(row, col);
         }
-        else if (changebale == 5)
+        else if (levelIndex == 5)
         {
             row = 7;
             col = 7;

@@ -27,15 +27,11 @@ public class SetSqrTextColor : MonoBehaviour
         //part of the code will not change it 
         if (parentButton.gameObject.activeInHierarchy && line.playerX.playaActive)
         {
-            Color tempSqrTextButtonColor = buttonText.color;
-            tempSqrTextButtonColor = line.playerXColor;
-            buttonText.color = tempSqrTextButtonColor;
+            buttonText.color = line.playerXColor;
         }
         else if (parentButton.gameObject.activeInHierarchy && line.playerO.playaActive)
         {
-            Color tempSqrTextButtonColor = buttonText.color;
-            tempSqrTextButtonColor = line.playerOColor;
-            buttonText.color = tempSqrTextButtonColor;
+            buttonText.color = line.playerOColor;
         }
     }
 
