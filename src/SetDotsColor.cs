@@ -19,7 +19,7 @@ public class SetDotsColor : MonoBehaviour
     {
         if (dotDropDownColor.value == 0)
         {
-            GM.Instance.pointColor = new Color(0, 0f, 1f);
+            GM.Instance.pointColor = Color.blue;
             dot.gameObject.GetComponent<Image>().color = GM.Instance.pointColor;
             gameObject.GetComponent<Dropdown>().captionText.color = GM.Instance.pointColor;
         }
