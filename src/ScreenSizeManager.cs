@@ -11,7 +11,7 @@ public class ScreenSizeManager
     /// <summary>
     /// Positions and sizes are in screen-width units, measured from the screen centre.
     /// </summary>
-    public ScreenSizeManager.myWidgetConfig CenterLabelCfg = new ScreenSizeManager.myWidgetConfig(0f, 0.2f, 0.8f, 0.2f, 60f, "Please wait...");
+    public myWidgetConfig CenterLabelCfg = new myWidgetConfig(0f, 0.2f, 0.8f, 0.2f, 60f, "Please wait...");
     private string mStandByMessage = string.Empty;
     
 
@@ -30,8 +30,8 @@ public class ScreenSizeManager
         public TextAnchor ContentAnchor;
         public string Text;
         public float FontSize;
-        public ScreenSizeManager.myWidgetConfig.myWidgetAnchor Anchor;
-        public myWidgetConfig(ScreenSizeManager.myWidgetConfig.myWidgetAnchor widgetAnchor, float centerX, float centerY, float width, float height, TextAnchor contentAnchor, float fontSize, string text)
+        public myWidgetAnchor Anchor;
+        public myWidgetConfig(myWidgetAnchor widgetAnchor, float centerX, float centerY, float width, float height, TextAnchor contentAnchor, float fontSize, string text)
         {
             this.CenterX = centerX;
             this.CenterY = centerY;
@@ -42,7 +42,7 @@ public class ScreenSizeManager
             this.FontSize = fontSize;
             this.Anchor = widgetAnchor;
         }
-        public myWidgetConfig(float centerX, float centerY, float width, float height, float fontSize, string text) : this(ScreenSizeManager.myWidgetConfig.myWidgetAnchor.Center, centerX, centerY, width, height, TextAnchor.MiddleCenter, fontSize, text)
+        public myWidgetConfig(float centerX, float centerY, float width, float height, float fontSize, string text) : this(myWidgetAnchor.Center, centerX, centerY, width, height, TextAnchor.MiddleCenter, fontSize, text)
         {
         }
     }
@@ -94,15 +94,15 @@ public class ScreenSizeManager
         return new Rect(this.ScreenX(centerX - width / 2f), this.ScreenY(centerY - height / 2f), this.ScreenDim(width), this.ScreenDim(height));
     }
 
-    public Rect GetWidgetRect(ScreenSizeManager.myWidgetConfig cfg)
+    public Rect GetWidgetRect(myWidgetConfig cfg)
     {
         // With Top or Bottom, CenterY is an offset from that screen edge. With Center it is used
         // as is.
-        float centerY = (cfg.Anchor == ScreenSizeManager.myWidgetConfig.myWidgetAnchor.Top) ? (this.GetScreenTop() + cfg.CenterY) : ((cfg.Anchor == ScreenSizeManager.myWidgetConfig.myWidgetAnchor.Bottom) ? (this.GetScreenBottom() + cfg.CenterY) : cfg.CenterY);
+        float centerY = (cfg.Anchor == myWidgetConfig.myWidgetAnchor.Top) ? (this.GetScreenTop() + cfg.CenterY) : ((cfg.Anchor == myWidgetConfig.myWidgetAnchor.Bottom) ? (this.GetScreenBottom() + cfg.CenterY) : cfg.CenterY);
         return this.CenteredRect(cfg.CenterX, centerY, cfg.Width, cfg.Height);
     }
 
-    public void GuiLabel(ScreenSizeManager.myWidgetConfig config)
+    public void GuiLabel(myWidgetConfig config)
     {
         this.GuiLabel(config, null);
     }
@@ -116,7 +116,7 @@ public class ScreenSizeManager
         return this.ScreenDim(fontSize * 0.001f);
     }
 
-    private void GuiLabel_internal(ScreenSizeManager.myWidgetConfig config, string overrideText)
+    private void GuiLabel_internal(myWidgetConfig config, string overrideText)
     {
         // This changes the shared GUI.skin label style, so later labels drawn without this method
         // keep these settings.
@@ -125,7 +125,7 @@ public class ScreenSizeManager
         GUI.Label(this.GetWidgetRect(config), (overrideText == null) ? config.Text : overrideText);
     }
 
-    public void GuiLabel(ScreenSizeManager.myWidgetConfig config, string overrideText)
+    public void GuiLabel(myWidgetConfig config, string overrideText)
     {
         if (!this.mStandBy)
         {
@@ -136,7 +136,7 @@ public class ScreenSizeManager
     /// <summary>
     /// Draws nothing and reports no click while standby is on.
     /// </summary>
-    public bool GuiButton(ScreenSizeManager.myWidgetConfig config, string overrideText)
+    public bool GuiButton(myWidgetConfig config, string overrideText)
     {
         if (!this.mStandBy)
         {
@@ -147,7 +147,7 @@ public class ScreenSizeManager
         return false;
     }
 
-    public bool GuiButton(ScreenSizeManager.myWidgetConfig config)
+    public bool GuiButton(myWidgetConfig config)
     {
         return this.GuiButton(config, null);
     }
