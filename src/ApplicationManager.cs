@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class ApplicationManager : MonoBehaviour
 {
-	public ApplicationManager() {}
-
 	public void Quit()
 	{
 		Application.Quit();

@@ -6,7 +6,6 @@ public class Board : MonoBehaviour
 {
 	public BoardState state;
 	public ButtonsGenerator sqrButtons;
-	public Board(){}
 	/// <summary>
 	/// Finds the generator by object name, so a GameObject named "ButtonsGenerator" must exist when
 	/// Awake runs.

@@ -7,7 +7,6 @@ public class BoardSize : MonoBehaviour
 	public Toggle[]    sizeToggles;
 	int row;
 	int col;
-	public BoardSize(){}
 
 	void Start()
 	{

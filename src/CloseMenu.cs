@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class CloseMenu : MonoBehaviour
 {
-    public CloseMenu() {}
 	/// <summary>
 	/// Leaves an unfinished online game first, then clears session flags and defaults before the ad
 	/// and menu load.
