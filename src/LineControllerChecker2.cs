@@ -303,15 +303,15 @@ public class LineControllerChecker2 : MonoBehaviour
             count = 0;
         }
     }
-    public void GetLastInteractableSlide(List<Slide2DList> slideInterable, bool y, int sqrIndex)
+    public void GetLastInteractableSlide(List<Slide2DList> slideInterable, bool nonInteractable, int sqrIndex)
     {
 
-        // Each branch matches one pattern: three sides equal to y and the fourth still open. The
-        // open side's index goes into activeSlides, and numberOfActiveSlides is set to 3. The
-        // sqrNumber check only passes for entries whose sqrNumber equals their list position,
-        // which SetSqrNumbers sets.
-        if (slideInterable[sqrIndex].slidesNonInteractable[0] == y && slideInterable[sqrIndex].slidesNonInteractable[1] == y &&
-        slideInterable[sqrIndex].slidesNonInteractable[2] == y && slideInterable[sqrIndex].sqrNumber == sqrIndex && !slideInterable[sqrIndex].slidesNonInteractable[3])
+        // Each branch matches one pattern: three sides equal to nonInteractable and the fourth
+        // still open. The open side's index goes into activeSlides, and numberOfActiveSlides is
+        // set to 3. The sqrNumber check only passes for entries whose sqrNumber equals their list
+        // position, which SetSqrNumbers sets.
+        if (slideInterable[sqrIndex].slidesNonInteractable[0] == nonInteractable && slideInterable[sqrIndex].slidesNonInteractable[1] == nonInteractable &&
+        slideInterable[sqrIndex].slidesNonInteractable[2] == nonInteractable && slideInterable[sqrIndex].sqrNumber == sqrIndex && !slideInterable[sqrIndex].slidesNonInteractable[3])
         {
             slidesList[sqrIndex].activeSlides[3] = 1;
             numberOfActiveSlides[sqrIndex] = 3;
@@ -319,8 +319,8 @@ public class LineControllerChecker2 : MonoBehaviour
             threeActiveSlides[sqrIndex].sqrIndex = sqrIndex;
 
         }
-        else if (slideInterable[sqrIndex].slidesNonInteractable[0] == y && slideInterable[sqrIndex].slidesNonInteractable[1] == y &&
-        slideInterable[sqrIndex].slidesNonInteractable[3] == y && slideInterable[sqrIndex].sqrNumber == sqrIndex && !slideInterable[sqrIndex].slidesNonInteractable[2])
+        else if (slideInterable[sqrIndex].slidesNonInteractable[0] == nonInteractable && slideInterable[sqrIndex].slidesNonInteractable[1] == nonInteractable &&
+        slideInterable[sqrIndex].slidesNonInteractable[3] == nonInteractable && slideInterable[sqrIndex].sqrNumber == sqrIndex && !slideInterable[sqrIndex].slidesNonInteractable[2])
         {
             slidesList[sqrIndex].activeSlides[2] = 1;
             numberOfActiveSlides[sqrIndex] = 3;
@@ -329,8 +329,8 @@ public class LineControllerChecker2 : MonoBehaviour
 
 
         }
-        else if (slideInterable[sqrIndex].slidesNonInteractable[0] == y && slideInterable[sqrIndex].slidesNonInteractable[2] == y &&
-        slideInterable[sqrIndex].slidesNonInteractable[3] == y && slideInterable[sqrIndex].sqrNumber == sqrIndex && !slideInterable[sqrIndex].slidesNonInteractable[1])
+        else if (slideInterable[sqrIndex].slidesNonInteractable[0] == nonInteractable && slideInterable[sqrIndex].slidesNonInteractable[2] == nonInteractable &&
+        slideInterable[sqrIndex].slidesNonInteractable[3] == nonInteractable && slideInterable[sqrIndex].sqrNumber == sqrIndex && !slideInterable[sqrIndex].slidesNonInteractable[1])
         {
             slidesList[sqrIndex].activeSlides[1] = 1;
             numberOfActiveSlides[sqrIndex] = 3;
@@ -339,8 +339,8 @@ public class LineControllerChecker2 : MonoBehaviour
 
 
         }
-        else if (slideInterable[sqrIndex].slidesNonInteractable[1] == y && slideInterable[sqrIndex].slidesNonInteractable[2] == y &&
-        slideInterable[sqrIndex].slidesNonInteractable[3] == y && slideInterable[sqrIndex].sqrNumber == sqrIndex && !slideInterable[sqrIndex].slidesNonInteractable[0])
+        else if (slideInterable[sqrIndex].slidesNonInteractable[1] == nonInteractable && slideInterable[sqrIndex].slidesNonInteractable[2] == nonInteractable &&
+        slideInterable[sqrIndex].slidesNonInteractable[3] == nonInteractable && slideInterable[sqrIndex].sqrNumber == sqrIndex && !slideInterable[sqrIndex].slidesNonInteractable[0])
         {
             slidesList[sqrIndex].activeSlides[0] = 1;
             numberOfActiveSlides[sqrIndex] = 3;
